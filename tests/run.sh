@@ -34,11 +34,9 @@ exited() { ! kill -0 "$pid" 2>/dev/null; }
 # start NAME [USER]: starts the installer on the PC NAME, as USER's uid when given.
 start() {
     pc="$work/pcs/$1"
-    if [ -n "${2:-}" ]; then
-        setpriv --reuid="$2" --regid="$2" --clear-groups "$work/stubs/windows-pc.sh" "$pc" >>"$work/log" 2>&1 &
-    else
-        "$work/stubs/windows-pc.sh" "$pc" >>"$work/log" 2>&1 &
-    fi
+    local as=()
+    [ -z "${2:-}" ] || as=(setpriv --reuid="$2" --regid="$2" --clear-groups)
+    "${as[@]}" "$work/stubs/windows-pc.sh" "$pc" >>"$work/log" 2>&1 &
     pid=$!
 }
 
