@@ -349,12 +349,19 @@ namespace Portal_Installer_x64
             string PortalDir = @"C:\Program Files\Portal\";
 
             // First empty the tree, then remove the now-empty root. Directory.Delete without the
-            // recursive flag throws if anything is left inside.
-            DeleteDirectory(BorlandDir);
-            Directory.Delete(BorlandDir);
+            // recursive flag throws if anything is left inside. A folder that an interrupted
+            // uninstall already removed is skipped, so a retry can complete.
+            if (Directory.Exists(BorlandDir) == true)
+            {
+                DeleteDirectory(BorlandDir);
+                Directory.Delete(BorlandDir);
+            }
 
-            DeleteDirectory(PortalDir);
-            Directory.Delete(PortalDir);
+            if (Directory.Exists(PortalDir) == true)
+            {
+                DeleteDirectory(PortalDir);
+                Directory.Delete(PortalDir);
+            }
 
             File.Delete(@"C:\PDOXUSRS.NET");
 

@@ -125,6 +125,11 @@ test_uninstall_removes_everything() {
     install removed tick && uninstall removed && nothing_installed
 }
 
+# An uninstall stopped by a file in use after both folders went keeps the marker; the retry completes.
+test_uninstall_retry_after_folders_removed() {
+    install retried && rm -r "$pc/$borland" "$pc/$portal" && uninstall retried && nothing_installed
+}
+
 for test in $(declare -F | awk '$3 ~ /^test_/ {print $3}'); do
     if "$test"; then
         passed=$((passed + 1)); echo "ok   $test"
