@@ -372,14 +372,14 @@ namespace Portal_Installer_x64
                 File.Delete(Path.Combine(sDesktop, "Portal.lnk"));
             }
 
-            if (System.IO.File.Exists(sStart + "Portal") == true)
+            if (System.IO.File.Exists(Path.Combine(sStart, "Portal.lnk")) == true)
             {
-                File.Delete(sStart + "Portal");
+                File.Delete(Path.Combine(sStart, "Portal.lnk"));
             }
 
-            if (System.IO.File.Exists(sQuicklaunch + "Portal") == true)
+            if (System.IO.File.Exists(Path.Combine(sQuicklaunch, "Portal.lnk")) == true)
             {
-                File.Delete(sQuicklaunch + "Portal");
+                File.Delete(Path.Combine(sQuicklaunch, "Portal.lnk"));
             }
         }
 
