@@ -82,6 +82,8 @@ namespace Portal_Installer_x64
                     btnAction.Text = "Install";
                     this.Text += " - Install";
                 }
+
+                key.Close();
             }
 
             else
