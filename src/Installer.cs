@@ -328,7 +328,7 @@ namespace Portal_Installer_x64
         {
             // All sources are read from the installer's own folder: the "Borland Shared" and
             // "Portal" folders, PDOXUSRS.NET and Portal.lnk must sit beside the executable.
-            string InstallerPath = System.Windows.Forms.Application.StartupPath.ToString() + @"\";
+            string InstallerPath = System.Windows.Forms.Application.StartupPath + @"\";
             string BorlandDir = @"C:\Program Files (x86)\Common Files\Borland Shared\";
             string PortalDir = @"C:\Program Files\Portal\";
             
